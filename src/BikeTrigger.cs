@@ -35,7 +35,7 @@ public class BikeTrigger : MonoBehaviour {
                 if (Type == triggerType.isSavePoint) {
                     // Set a save position
 
-                    if (Menu_BikeMaster.IsMultiPlayer && col.tag != "Opponent") {
+                    if (Menupage.IsMultiplayer && col.tag != "Opponent") {
 
                         // Multiplayer, non-opponent: store the respawn point and return, skipping
                         // the effect and sound.
@@ -44,18 +44,18 @@ public class BikeTrigger : MonoBehaviour {
                     }
 
                     // The AI opponent keeps this trigger's x and y with a fixed z.
-                    if (Menu_BikeMaster.IsMultiPlayer && Menu_BikeMaster.Is_Ai && col.tag == "Opponent")
+                    if (Menupage.IsMultiplayer && Menupage.Is_Ai && col.tag == "Opponent")
                         RBikeOpponent.Instance.Safepoint_op = new Vector3(this.transform.position.x, this.transform.position.y,-0.03364044f);
 
                     // Single player: save the checkpoint, play its effect 3 units below it, and
                     // play a sound.
-                    if (!Menu_BikeMaster.IsMultiPlayer) {
+                    if (!Menupage.IsMultiplayer) {
                         
 
                         GameController.savepoint = this.transform.position;
                         GameEffectsControler.instance.savePointEffect.transform.position = this.transform.position + new Vector3(0, -3, 0);
                     GameEffectsControler.instance.savePointEffect.Play();
-                    if (SoundManager.obj && !Menu_BikeMaster.IsMultiPlayer){
+                    if (SoundManager.obj && !Menupage.IsMultiplayer){
                             SoundManager.obj.PlaySource2Clip(6, 0.0f);
                         }
                     }

@@ -13,7 +13,7 @@ public class Menupage : MonoBehaviour {
 
 	public static bool Isstarted;
 	public AudioSource AudiosourceMenu,Selectionaudiosource;
-	public static bool Checkistwoway,Missionmode,Nightmode,IsMultiplayer,IsFromChallengespage,IsFromDayNightmodepage;
+	public static bool Checkistwoway,Missionmode,Nightmode,IsMultiplayer,Is_Ai,IsFromChallengespage,IsFromDayNightmodepage;
 
 	public Image Bgimage;
 	public Sprite Normlabg,Levelsbg,Upgradebg;

@@ -10,7 +10,7 @@ public class MultiPlayerFinish : MonoBehaviour {
     public static MultiPlayerFinish Instance;
     public bool IsWinner;
 
-    public StorePage_BM storePageRef;
+    public Storepage storePageRef;
     public GameObject[] objectsType1;
     public GameObject[] objectsType2;
     public GameObject[] objectsType3;
@@ -140,7 +140,7 @@ public class MultiPlayerFinish : MonoBehaviour {
         // A player who cannot afford another entry fee is sent to the store.
         if(myCoins < SelectMultiPlayerWorld.PayToPlay[SelectWorld_BM.selectedWorld - 3])
         {
-            storePageRef.Open();
+            storePageRef.Storeup();
         }
         else
         {
@@ -150,7 +150,7 @@ public class MultiPlayerFinish : MonoBehaviour {
 
     public void OpenStore()
     {
-        storePageRef.Open();
+        storePageRef.Storeup();
     }
     
 }

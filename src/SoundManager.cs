@@ -113,11 +113,11 @@ public class SoundManager : MonoBehaviour {
 		// is true.
 		ismutemusic=false;
 
-		// In gameplay a second music layer starts. Even SelectedLevel uses clip 1 and odd uses
+		// In gameplay a second music layer starts. Even Levelselectedbyuser uses clip 1 and odd uses
 		// clip 2, e.g. level 4 gives clip 1 and level 5 gives clip 2.
 		if(GameController.Instance)
 		{
-			if(LevelSelection_BikeMaster.SelectedLevel%2==0){
+			if(Missionselectionpage.Levelselectedbyuser%2==0){
 				PlayBgM(true,0);
 				PlayBgM2(true,0,1);
 			}
