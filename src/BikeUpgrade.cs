@@ -35,7 +35,7 @@ public class BikeUpgrade : MonoBehaviour {
 
     #region VOID METHODS
     void Start() {
-
+        StartGame();
     }
     /// <summary>
     /// The bike is spawned and RBike.obj assigned in Awake, before any Start in the scene runs.
@@ -74,8 +74,9 @@ public class BikeUpgrade : MonoBehaviour {
     }
     void ShowBike() {
         // The prefab name is 1-based, so index 0 loads "Bike_1". The spawn slot uses
-        // Levelselectedbyuser - 1, so that value must be at least 1.
-        Bike = Instantiate(Resources.Load("Bike_" + (Upgradepage.Bikeindexvalue+1)) as GameObject, Bikepositions[Missionselectionpage.Levelselectedbyuser-1].transform.position, Quaternion.identity)as GameObject;
+        // Levelselectedbyuser - 1, so that value must be at least 1. A stored save point takes its place.
+        Vector3 start = GameController.savepoint != Vector3.one ? GameController.savepoint : Bikepositions[Missionselectionpage.Levelselectedbyuser-1].transform.position;
+        Bike = Instantiate(Resources.Load("Bike_" + (Upgradepage.Bikeindexvalue+1)) as GameObject, start, Quaternion.identity)as GameObject;
         Bike.SetActive(true);
     }
 

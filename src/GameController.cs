@@ -162,7 +162,7 @@ public class GameController : MonoBehaviour
 
     void levelFailed()
     {
-        Debug.Log("-- level failed " + LevelSelection_BikeMaster.SelectedLevel);
+        Debug.Log("-- level failed " + Missionselectionpage.Levelselectedbyuser);
         if (SoundManager.obj)
         {
             SoundManager.obj.StopBgM();
@@ -172,7 +172,7 @@ public class GameController : MonoBehaviour
 
         // The human player gets the resume page; with Is_Ai set the level ends at once and the
         // score is not reduced.
-        if (!Menu_BikeMaster.Is_Ai)
+        if (!Menupage.Is_Ai)
         {
             ShowResumePage();
 
@@ -185,8 +185,8 @@ public class GameController : MonoBehaviour
 
         // Each failure cuts the level's reward by 100, clamped between half and all of its fixed
         // value: level 3 falls from 2000 to 1000 after ten failures and stays there.
-        levelscores[LevelSelection_BikeMaster.SelectedLevel - 1] -= 100;
-        levelscores[LevelSelection_BikeMaster.SelectedLevel - 1] = Mathf.Clamp(levelscores[LevelSelection_BikeMaster.SelectedLevel - 1], (fixedscores[LevelSelection_BikeMaster.SelectedLevel - 1] / 2), fixedscores[LevelSelection_BikeMaster.SelectedLevel - 1]);
+        levelscores[Missionselectionpage.Levelselectedbyuser - 1] -= 100;
+        levelscores[Missionselectionpage.Levelselectedbyuser - 1] = Mathf.Clamp(levelscores[Missionselectionpage.Levelselectedbyuser - 1], (fixedscores[Missionselectionpage.Levelselectedbyuser - 1] / 2), fixedscores[Missionselectionpage.Levelselectedbyuser - 1]);
     }
 
 
@@ -249,8 +249,6 @@ public class GameController : MonoBehaviour
 
     void DisplaySummary()
     {
-        // The level number here comes from Missionselectionpage, while failure penalties index by
-        // LevelSelection_BikeMaster.
         LvlScore = levelscores[Missionselectionpage.Levelselectedbyuser - 1];
         Levelcompletetexts[0].text = string.Empty + RBike.Totalstunts;
         Levelcompletetexts[1].text = string.Empty + LvlScore;
@@ -322,6 +320,7 @@ public class GameController : MonoBehaviour
     }
 
    public void MultiPlayerFinish(bool isWin)
-    {       
+    {
+        global::MultiPlayerFinish.Instance.Open(isWin);
     }
 }

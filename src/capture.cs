@@ -25,20 +25,20 @@ public class capture : MonoBehaviour {
 
     public IEnumerator Capturedata1(bool Snap = false)
     {
-        // Count is pre-incremented, so shots fill slots 1 and 2; slot 0 is never written here.
+        // Shots fill slots 0 and 1.
         if (Count < 2)
         {
-            Count++;
+            int slot = Count++;
             print("Count" + Count);
             // Width is the screen width divided by 1.75, rounded up: on a 1920-wide screen that is
             // 1098 pixels.
-            tex[Count] = new Texture2D(Mathf.CeilToInt(Screen.width / 1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false, false);
+            tex[slot] = new Texture2D(Mathf.CeilToInt(Screen.width / 1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false, false);
             // ReadPixels must wait for the end of the frame so the rendered screen is complete.
             yield return new WaitForEndOfFrame();
             // The read starts a quarter of the way in from the left edge.
-            tex[Count].ReadPixels(new Rect(Screen.width / 4, 0, Screen.width / 1.75f, Screen.height), 0, 0);
-            tex[Count].Apply();
-            Photosarray[Count] = tex[Count].EncodeToPNG();
+            tex[slot].ReadPixels(new Rect(Screen.width / 4, 0, Screen.width / 1.75f, Screen.height), 0, 0);
+            tex[slot].Apply();
+            Photosarray[slot] = tex[slot].EncodeToPNG();
             if (Snap)
             {
 
