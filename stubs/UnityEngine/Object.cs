@@ -33,7 +33,7 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             Host.building++;
             var copy = Copy(source, null, map);
-            foreach (var c in copy.Tree(false).SelectMany(g => g.components))
+            foreach (var c in copy.Tree(false).SelectMany(g => g.components.Skip(1)))
                 for (var t = c.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         f.SetValue(c, Remap(f.GetValue(c), map));
