@@ -12,6 +12,10 @@ public class CoinsStatus : MonoBehaviour {
         mee = this;
     }
 
+    void Start() {
+        updateCoins();
+    }
+
     public void updateCoins() {
         GetComponent<Text>().text = PlayerPrefManager.GET_COINS().ToString();
     }

@@ -321,6 +321,12 @@ public class GameController : MonoBehaviour
 
    public void MultiPlayerFinish(bool isWin)
     {
+        // Each of the bike's colliders reaches the finish, and a failed race is over: one result.
+        if (isLevelCompleted)
+        {
+            return;
+        }
+        isLevelCompleted = true;
         global::MultiPlayerFinish.Instance.Open(isWin);
     }
 }

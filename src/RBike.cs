@@ -22,9 +22,10 @@ public class RBike : MonoBehaviour {
     void Update() {
         turned += Mathf.DeltaAngle(lastangle, transform.eulerAngles.z);
         lastangle = transform.eulerAngles.z;
-        if (Mathf.Abs(turned) >= 360) {
+        // Rounded, as a full turn back can end a hair short of -360.
+        if (Mathf.RoundToInt(Mathf.Abs(turned)) >= 360) {
             Totalstunts++;
-            turned %= 360;
+            turned -= turned > 0 ? 360 : -360;
         }
     }
 

@@ -121,10 +121,11 @@ public class RaceTests : GameTest
     [Fact]
     public void FailingAgainstTheAiEndsTheLevel()
     {
-        Menupage.Is_Ai = true;
+        Menupage.IsMultiplayer = Menupage.Is_Ai = true;
         Race();
-        Run("touch coll_front_wheel Bomb", "touch BikeCollisionBody Finish");
-        Assert.False(Shown("ResumePage"));
+        Run("touch Bike_1/coll_front_wheel Bomb", "touch Bike_1/BikeCollisionBody Finish", "wait 2.1");
+        Assert.False(Shown("ResumePage") || Shown("MultiPlayerFinish"));
+        Assert.Equal(0, PlayerPrefManager.GET_COINS());
         Assert.True(GameController.isLevelCompleted);
         Assert.Equal(2000, GameController.levelscores[2]);
         Assert.False(Shown("LevelComplete"));
@@ -151,10 +152,12 @@ public class RaceTests : GameTest
     public void EachFullTurnCountsAStunt()
     {
         Race();
+        Run("turn Bike_1 -360");
+        Assert.Equal(1, RBike.Totalstunts);
         Run("turn Bike_1 300");
-        Assert.Equal(0, RBike.Totalstunts);
+        Assert.Equal(1, RBike.Totalstunts);
         Run("turn Bike_1 100", "turn Bike_1 -800");
-        Assert.Equal(3, RBike.Totalstunts);
+        Assert.Equal(4, RBike.Totalstunts);
     }
 
     [Fact]
@@ -195,7 +198,7 @@ public class RaceTests : GameTest
         Menupage.IsMultiplayer = true;
         ConnectingPlayers.AiName = "Rex";
         Race();
-        Run("touch Bike_1/BikeCollisionBody Finish", "wait 0.1");
+        Run("touch Bike_1/coll_front_wheel Finish", "touch Bike_1/BikeCollisionBody Finish", "touch Bike_1/coll_rear_wheel Finish", "wait 0.1");
         Assert.Equal(new[] { "Winner", "Lost", "Rex" }, new[] { TextOf("PlayerText"), TextOf("OpponentText"), TextOf("OpponentName") });
         Assert.Equal("Picture2", Get<Image>("Opponent").sprite.name);
         Assert.Equal(1.2f, Find("PlayerFrame").transform.localScale.x, 3);
@@ -227,11 +230,13 @@ public class RaceTests : GameTest
     [Fact]
     public void CoinsAreAddedCheckedAndDeducted()
     {
+        PlayerPrefs.SetInt(PlayerPrefManager.totalCoinsHave, 300);
         Race();
-        PlayerPrefManager.ADDCOINS(300);
         Assert.Equal("300", TextOf("CoinsStatus"));
-        Assert.False(PlayerPrefManager.CHECK_AND_DEDUCTCOINS(301));
-        Assert.True(PlayerPrefManager.CHECK_AND_DEDUCTCOINS(300));
+        PlayerPrefManager.ADDCOINS(300);
+        Assert.Equal("600", TextOf("CoinsStatus"));
+        Assert.False(PlayerPrefManager.CHECK_AND_DEDUCTCOINS(601));
+        Assert.True(PlayerPrefManager.CHECK_AND_DEDUCTCOINS(600));
         Assert.Equal(0, PlayerPrefManager.GET_COINS());
         Assert.Equal(new[] { 7, 7 }, PlayerPrefManager.getIntArrayVal("levels", 7, 2));
         PlayerPrefManager.setIntArrayVal("levels", new[] { 3, 1 });
