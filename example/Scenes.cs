@@ -9,7 +9,8 @@ using Object = UnityEngine.Object;
 
 public static class Scenes
 {
-    /// <summary>The theme of each challenge slot; the race scene stands under each IngameMain theme.</summary>
+    /// <summary>The theme of each challenge slot; the race scene stands under each IngameMain theme,
+    /// and under IngameMain itself, the scene to load before a challenge is picked.</summary>
     public static readonly int[] Themes = { 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 3, 3, 3, 3, 3 };
     public const int Bikes = 20;
 
@@ -17,6 +18,7 @@ public static class Scenes
     {
         Host.AddScene("Menu", Menu);
         foreach (int theme in Themes.Distinct()) Host.AddScene("IngameMain" + theme, Race);
+        Host.AddScene("IngameMain", Race);
         Host.AddScene("Editor", Editor);
         for (int n = 1; n <= Bikes; n++)
         {
@@ -43,6 +45,7 @@ public static class Scenes
         menu.Selectionaudiosource = Source("Selectionmusic", music.transform);
         menu.Butttonsound = Source("Buttonsound", music.transform);
         menu.Loadingset = loadingSet;
+        menu.Colorvalue = Color.white;
         Fill(menu);
         Make("Challengesbutton", menu.transform).AddComponent<Buttoneffect>();
         Make("Settingsbutton", menu.transform).AddComponent<Buttonanim>().delayvalue = 0.5f;
@@ -56,11 +59,13 @@ public static class Scenes
         levels.Totallocks = Many("Lock", 15, levels.Levelscontainer.transform).ToList();
         levels.Totalunlocks = Many("Unlock", 15, levels.Levelscontainer.transform).ToList();
         levels.Thememnumber = Themes;
+        levels.Colorvalue = Color.white;
         levels.Unlockallchallenges = Unlockbutton("Unlockallchallenges", levels.transform, Checkunlockbutton.Buttonstats.unlockallchallenges);
         Fill(levels);
 
         var bikes = Make("Upgradepage").AddComponent<Upgradepage>();
         bikes.Loadingset = loadingSet;
+        bikes.Colorvalue = Color.white;
         bikes.Bikescosts = Enumerable.Range(0, Bikes).Select(i => i * 5000).ToArray();
         bikes.AllHelmets = Assets<Texture>("Helmet", Bikes);
         bikes.AllTops = Assets<Texture>("Top", Bikes);
@@ -213,7 +218,10 @@ public static class Scenes
             Make(name, guide.Objlistpar.transform).AddComponent<Button>();
         guide.Inventorylist = Make("Inventorylist", guide.transform);
         guide.Inventorylist.AddComponent<ScrollRect>();
-        guide.Help_images = Make("Help_images", guide.transform);
+        // The holder shows and hides the picture and the arrow with it.
+        guide.HelpHolder = Make("HelpHolder", guide.transform);
+        guide.Help_images = Make("Help_images", guide.HelpHolder.transform);
+        guide.Arrow = Make("Arrow", guide.HelpHolder.transform);
         guide.Help_images.AddComponent<Image>();
         guide.Help_images.AddComponent<TutSprite>().tutImages = Assets<Sprite>("Help", 7);
         Fill(guide);

@@ -8,7 +8,9 @@ public class AnywhereTests : GameTest
     [Fact]
     public void GuideLocksTheEditorAndShowsEachStep()
     {
-        Run("scene Editor", "wait 1.1");
+        Run("scene Editor", "wait 0.9");
+        Assert.False(Shown("Arrow"));
+        Run("wait 0.2");
         Assert.False(Get<Button>("Inventorybtn").enabled || Get<Button>("Testlevelbtn").enabled || Get<Button>("ThemeObj").enabled);
         Assert.True(Get<Button>("InventoryObj").enabled && Shown("HelpHolder") && Shown("Arrow"));
         Assert.Equal("Help1", Get<Image>("Help_images").sprite.name);

@@ -27,6 +27,7 @@ public class MenuTests : GameTest
         Run("wait 0.2");
         Assert.True(Shown("Missionselectionpage") && Shown("Menupage"));
         Assert.Equal("Levelsbg", Get<Image>("Background").sprite.name);
+        Assert.Equal(1f, Get<Image>("Background").color.a);
         Assert.True(Shown("Unlock4") && !Shown("Lock4") && Shown("Lock5") && !Shown("Unlock5"));
         Assert.Equal(0.25f, Get<Scrollbar>("_scrollrectref").value);
         Assert.False(Get<AudioSource>("Selectionmusic").mute);

@@ -9,7 +9,8 @@ public class RaceTests : GameTest
     public void RaceSpawnsTheChosenBikeAndCountsDown()
     {
         Run("tap Menupage ShowUpgradenow", "wait 0.6", "tap Upgradepage Nextbuttonclicked", "tap Upgradepage Nextbuttonclicked", "tap Upgradepage Nextbuttonclicked");
-        Race(2, 0.9f);
+        Run("tap Upgradepage Playbuttonclicked", "wait 1.1");
+        Assert.Equal("IngameMain", Host.SceneName);
         Assert.Equal("Bike_4(Clone)", RBike.obj.name);
         Assert.Equal(new Vector3(3, 1, 0), RBike.obj.transform.position);
         Assert.Equal("Helmet4", Get<SkinnedMeshRenderer>("Helmetrender").material.mainTexture.name);

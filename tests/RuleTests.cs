@@ -101,7 +101,7 @@ public class RuleTests : GameTest
         Assert.Equal("Help5", Get<Image>("Help_images").sprite.name);
         Assert.Equal(Vector3.zero, Find("Help_images").transform.localPosition);
         Run("set Tutorialhelp.Helpcount 7", "tap Tutorialhelp Nexthelp");
-        Assert.False(Shown("HelpHolder"));
+        Assert.False(Shown("HelpHolder") || Shown("Help_images") || Shown("Arrow"));
     }
 
     [Fact]
