@@ -239,10 +239,10 @@ public class GameController : MonoBehaviour
         DisplaySummary();
 
         Lcunlockbike.SetActive(false);
-        Lcunlockbike.SetActive(false);
+        Lcunlocklevels.SetActive(false);
         // Same off-on toggle, restarting anything that runs on enable.
         ShownLc = true;
-        Lcunlockbike.SetActive(true);
+        Lcunlocklevels.SetActive(true);
 
     }
 

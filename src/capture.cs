@@ -30,6 +30,8 @@ public class capture : MonoBehaviour {
         {
             int slot = Count++;
             print("Count" + Count);
+            // A shot from an earlier round is released before its slot is filled again.
+            if (tex[slot]) Destroy(tex[slot]);
             // Width is the screen width divided by 1.75, rounded up: on a 1920-wide screen that is
             // 1098 pixels.
             tex[slot] = new Texture2D(Mathf.CeilToInt(Screen.width / 1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false, false);

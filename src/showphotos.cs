@@ -16,6 +16,12 @@ public class showphotos : MonoBehaviour {
 
     public void ShowImage()
     {
+        // The photo shown before is released first.
+        if (Spr1)
+        {
+            Destroy(Spr1);
+            Destroy(Textures[0]);
+        }
         // LoadImage resizes the texture to the PNG's own size, so the starting size is only a
         // placeholder.
         Textures[0] = new Texture2D(Screen.width,Screen.height);

@@ -147,6 +147,7 @@ public class RaceTests : GameTest
         Assert.True(Shown("EndEffect2(Clone)") && !Shown("LevelComplete"));
         Run("wait 1");
         Assert.True(Shown("LevelComplete") && Shown("EndEffect3(Clone)"));
+        Assert.True(Shown("Lcunlocklevels") && !Shown("Lcunlockbike"));
     }
 
     [Fact]

@@ -135,7 +135,7 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 return;
             }
-            var root = (GameObject)o;
+            if (o is not GameObject root) { o.destroyed = true; return; }
             if (root.activeInHierarchy) root.SetActive(false);
             foreach (var g in root.Tree(false).ToList())
             {
