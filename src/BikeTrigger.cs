@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class BikeTrigger : MonoBehaviour {
-    private Component aaaC;
 
     public enum triggerType { isSavePoint, isStar };
     public triggerType Type;

@@ -21,7 +21,6 @@ public class Camfollow : MonoBehaviour {
 	public float height = 2.0f;
 	public float heightDamping = 2.0f;
 	public float rotationDamping = 3.0f;
-    private float bba = 0.65f;
     private float Offsetvalue = 0.05f;
     
     public float angle = 20.0f;
@@ -97,14 +96,12 @@ public class Camfollow : MonoBehaviour {
 
       
 
-        float normswitchn;
         // The menu resets savepoint to Vector3.one. Any other value gives the faster intro speed
         // of 25.
         bool IsSuperlongCam=GameController.savepoint != Vector3.one;
-        normswitchn = player.eulerAngles.y + angle;
 
         // Calculate the current rotation angles
-        var wantedRotationAngle = normswitchn;
+        var wantedRotationAngle = player.eulerAngles.y + angle;
         var wantedHeight = player.position.y + (height);
 
         var currentRotationAngle = transform.eulerAngles.y;
