@@ -76,7 +76,7 @@ public class BikeUpgrade : MonoBehaviour {
         // The prefab name is 1-based, so index 0 loads "Bike_1". The spawn slot uses
         // Levelselectedbyuser - 1, so that value must be at least 1. A stored save point takes its place.
         Vector3 start = GameController.savepoint != Vector3.one ? GameController.savepoint : Bikepositions[Missionselectionpage.Levelselectedbyuser-1].transform.position;
-        Bike = Instantiate(Resources.Load("Bike_" + (Upgradepage.Bikeindexvalue+1)) as GameObject, start, Quaternion.identity)as GameObject;
+        Bike = Instantiate(Resources.Load("Bike_" + (Upgradepage.Bikeindexvalue+1)) as GameObject, start, Quaternion.identity);
         Bike.SetActive(true);
     }
 

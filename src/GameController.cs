@@ -297,12 +297,12 @@ public class GameController : MonoBehaviour
 
     IEnumerator showLevelCompAnim()
     {
-        GameObject eff = (GameObject)Instantiate(GameEffectsControler.instance.particleSystems[0]);
+        GameObject eff = Instantiate(GameEffectsControler.instance.particleSystems[0]);
         eff.transform.position = lcEffectsPos - new Vector3(zpos[0], -3, 0);
         // Three end effects appear half a second apart, using the first three zpos offsets.
         for (int i = 0; i < 3; i++)
         {
-            eff = (GameObject)Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
+            eff = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
             eff.transform.position = lcEffectsPos - new Vector3(zpos[i], 0, 0);
             yield return new WaitForSeconds(0.5f);
         }
