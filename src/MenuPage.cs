@@ -166,9 +166,7 @@ public class Menupage : MonoBehaviour {
 
 		// Overwrites the image colour entirely with colorvalue, alpha included.
 		Obj.Bganim.enabled = status;
-		Color color=Obj.Bganim.GetComponent<Image> ().color;
-		color = colorvalue;
-		Obj.Bganim.GetComponent<Image>().color = color;
+		Obj.Bganim.GetComponent<Image>().color = colorvalue;
 	}
 
 	/// <summary>

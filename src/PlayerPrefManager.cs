@@ -139,8 +139,7 @@ public class PlayerPrefManager : MonoBehaviour
     {
         init();
         // init has already created the key, so the default of 1 is never returned.
-        int coins = PlayerPrefs.GetInt(totalCoinsHave, 1);
-        return coins;
+        return PlayerPrefs.GetInt(totalCoinsHave, 1);
     }
 
 

@@ -21,13 +21,11 @@ public class adjustToScreen : MonoBehaviour
 
         if (ShouldScale)
         {
-            Vector3 _Newscale = new Vector3(UIResolutionSet.newScaleValue(transform.localScale.x), transform.localScale.y, transform.localScale.z);
-            transform.localScale = _Newscale;
+            transform.localScale = new Vector3(UIResolutionSet.newScaleValue(transform.localScale.x), transform.localScale.y, transform.localScale.z);
         }
         else if (scalexy)
         {
-            Vector3 _Newscale = new Vector3(UIResolutionSet.newScaleValue(transform.localScale.x), UIResolutionSet.newScaleValue(transform.localScale.y), transform.localScale.z);
-            transform.localScale = _Newscale;
+            transform.localScale = new Vector3(UIResolutionSet.newScaleValue(transform.localScale.x), UIResolutionSet.newScaleValue(transform.localScale.y), transform.localScale.z);
         }
 
     }
