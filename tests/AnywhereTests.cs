@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 25, the editor guide, and jobs 26 to 29, the scripts used anywhere.</summary>
+/// <summary>The editor guide, and the scripts used in any scene.</summary>
 public class AnywhereTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 10: the menu scene.</summary>
+/// <summary>What the menu scene does.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

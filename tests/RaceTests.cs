@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11 to 24: the race scene.</summary>
+/// <summary>What the race scene does.</summary>
 public class RaceTests : GameTest
 {
     [Fact]
