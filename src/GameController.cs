@@ -293,17 +293,17 @@ public class GameController : MonoBehaviour
         levelCompleteEvent();
     }
 
-    float[] zpos = new float[] { 3.0f, 1.5f, 0, 3.0f, 1.5f, 0 };
+    float[] xpos = new float[] { 3.0f, 1.5f, 0, 3.0f, 1.5f, 0 };
 
     IEnumerator showLevelCompAnim()
     {
         GameObject eff = Instantiate(GameEffectsControler.instance.particleSystems[0]);
-        eff.transform.position = lcEffectsPos - new Vector3(zpos[0], -3, 0);
-        // Three end effects appear half a second apart, using the first three zpos offsets.
+        eff.transform.position = lcEffectsPos - new Vector3(xpos[0], -3, 0);
+        // Three end effects appear half a second apart, using the first three xpos offsets.
         for (int i = 0; i < 3; i++)
         {
             eff = Instantiate(GameEffectsControler.instance.EndParticleEffects[i]);
-            eff.transform.position = lcEffectsPos - new Vector3(zpos[i], 0, 0);
+            eff.transform.position = lcEffectsPos - new Vector3(xpos[i], 0, 0);
             yield return new WaitForSeconds(0.5f);
         }
 
